@@ -55,11 +55,10 @@ public abstract class Game
         return box;
     }
 
-    // The player as the level scenes hold it: standing (its feet at y) once the first frames have played.
-    protected static PlayerScript Player(float x = 0, float y = 0)
+    // The player as the level scenes hold it; it starts at the spawn point (0, 0 unless saved) and lands on
+    // the ground there, its feet at y = 0.
+    protected static PlayerScript Player()
     {
-        PlayerPrefs.SetFloat("spawnx", x);
-        PlayerPrefs.SetFloat("spawny", y + 0.5f);
         var go = new GameObject("Player") { tag = "Player" };
         go.AddComponent<Rigidbody2D>();
         go.AddComponent<BoxCollider2D>();
@@ -81,5 +80,49 @@ public abstract class Game
         ps.checktransform.SetParent(go.transform);
         ps.checktransform.localPosition = new Vector3(0, -0.5f);
         return ps;
+    }
+
+    // The flappy mount at x on the ground, with its area and the player's figure that rides it.
+    protected static FlappyScript Mount(PlayerScript ps, float x)
+    {
+        var flap = Add<FlappyScript>("Flap", x, 0.5f, "Flap");
+        flap.gameObject.AddComponent<Rigidbody2D>();
+        flap.gameObject.AddComponent<Animator>();
+        flap.coll = flap.gameObject.AddComponent<CircleCollider2D>();
+        flap.aud = flap.gameObject.AddComponent<AudioSource>();
+        flap.spd = 4;
+        flap.jumppower = 300;
+        flap.playertransform = ps.transform;
+        flap.playercontrols = new GameObject("PlayerControls");
+        flap.flapcontrols = new GameObject("FlapControls");
+        flap.triggerscript = Box("MountArea", x, 1, 2, 2, 0, true).gameObject.AddComponent<TriggerArea>();
+        var rider = Add<PlayerReplacement>("Rider", x, 0.5f, "PlayerReplacement");
+        rider.ps = ps;
+        rider.gameObject.AddComponent<BoxCollider2D>();
+        rider.transform.SetParent(flap.transform);
+        rider.gameObject.SetActive(false);
+        flap.player = rider.gameObject;
+        return flap;
+    }
+
+    protected static FlagCheckPoint Flag(float x, bool win)
+    {
+        var flag = Box(win ? "WinFlag" : "Flag", x, 1, 0.5f, 2, 0, true).gameObject.AddComponent<FlagCheckPoint>();
+        flag.anim = flag.gameObject.AddComponent<Animator>();
+        flag.aud = flag.gameObject.AddComponent<AudioSource>();
+        flag.savepoint = new GameObject("SavePoint").transform;
+        flag.savepoint.position = new Vector3(x, 0.5f);
+        flag.winpoint = win;
+        flag.worldnum = 1;
+        flag.levelnum = 3;
+        return flag;
+    }
+
+    protected static BackGroundMusic Music()
+    {
+        var music = Add<BackGroundMusic>("Music", 0, 0);
+        music.aud = music.gameObject.AddComponent<AudioSource>();
+        music.audclips = new[] { new AudioClip { name = "world3" }, new AudioClip { name = "world2" } };
+        return music;
     }
 }

@@ -94,7 +94,8 @@ public class PlayerTests : Game
     [Fact]
     public void ExtraJumpIsReadyAgainHalfASecondLater()
     {
-        PlayerScript ps = Player(0, 10);
+        PlayerPrefs.SetFloat("spawny", 10);
+        PlayerScript ps = Player();
         var rb = ps.GetComponent<Rigidbody2D>();
         ps.extrajump = true;
         Frames(10);

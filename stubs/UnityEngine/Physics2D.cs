@@ -1,5 +1,6 @@
 // Stand-in for Unity's 2D physics, kept plain: bodies fall and slide along axis-aligned boxes (every
-// collider takes part as its bounds), and contacts send the Enter and Exit messages.
+// collider takes part as its bounds; a collider belongs to the nearest body at or above it, as in Unity),
+// and contacts send the Enter and Exit messages.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -60,7 +61,7 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public GameObject gameObject => collider.gameObject;
+        public GameObject gameObject => collider.Body() ? collider.Body().gameObject : collider.gameObject;
         public Transform transform => collider.transform;
     }
 
@@ -170,7 +171,7 @@ namespace UnityEngine
                 return;
             }
             rb.transform.position += (Vector3)step;
-            foreach (Collider2D own in all.Where(c => c.gameObject == rb.gameObject && !c.isTrigger))
+            foreach (Collider2D own in all.Where(c => c.Body() == rb && !c.isTrigger))
             {
                 foreach (Collider2D other in all.Where(c => !c.isTrigger && !InHierarchy(c.transform, rb.transform)))
                 {
