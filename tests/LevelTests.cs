@@ -166,7 +166,7 @@ public class LevelTests : Game
     }
 
     [Fact]
-    public void NextLevelStartsTheNextSceneAfresh()
+    public void NextLevelGoesOnAfreshButLeavesAWorldOnlyWhenAllFiveAreDone()
     {
         World();
         SceneManager.LoadScene(2);
@@ -182,12 +182,7 @@ public class LevelTests : Game
         Find().MainMenu();
         Frames(1);
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
-    }
 
-    [Fact]
-    public void LastLevelOfAWorldGoesOnOnlyWhenAllFiveAreDone()
-    {
-        World();
         SceneManager.LoadScene(5);
         Frames(2);
         BackGroundMusic music = Object.FindObjectOfType<BackGroundMusic>();
