@@ -1,6 +1,6 @@
 // Stand-in for Unity's 2D physics, kept plain: bodies fall and slide along axis-aligned boxes (every
 // collider takes part as its bounds; a collider belongs to the nearest body at or above it, as in Unity),
-// and contacts send the Enter and Exit messages.
+// and contacts send the Enter and Exit messages; a Collision2D's gameObject is the other body's, as in Unity.
 using System.Collections.Generic;
 using System.Linq;
 
