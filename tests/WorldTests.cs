@@ -14,7 +14,6 @@ public class WorldTests : Game
     static BreakBox Crate(float x, float y)
     {
         var box = Box("Crate", x, y, 1, 1).gameObject.AddComponent<BreakBox>();
-        box.gameObject.AddComponent<AudioSource>();
         box.bottomofhead = Child<Transform>(box, "Bottom", 0, -0.4f);
         var part = Child<BoxParts>(box, "Debris", 0, 0);
         part.gameObject.AddComponent<Rigidbody2D>().gravityScale = 0;
@@ -55,6 +54,7 @@ public class WorldTests : Game
         flap.StopMove();
         Frames(2);
         Assert.InRange(flap.transform.position.x, 20, 21);
+        Assert.False(flap.triggerscript.intriggerarea);
         flap.Jump();
         Frames(1);
         Assert.True(flap.GetComponent<Rigidbody2D>().velocity.y > 0);
@@ -185,6 +185,7 @@ public class WorldTests : Game
         Box("Ground", 0, -0.5f, 40, 1);
         PlayerScript ps = Player();
         BreakBox crate = Crate(0, 3);
+        crate.gameObject.AddComponent<AudioSource>();
         GameObject debris = crate.activatewhenbreak[0];
         Frames(2);
         ps.Jump();
@@ -298,6 +299,7 @@ public class WorldTests : Game
         var follow = Add<FollowPos>("Follow", 0, 0);
         follow.t = player;
         var xaxis = Add<FollowXaxis>("Sky", 0, 7);
+        xaxis.transform.position = new Vector3(0, 7, 5);
         xaxis.player = player;
         var cam = Add<CameraScript>("Camera", 0, 0);
         cam.player = player;
@@ -310,7 +312,7 @@ public class WorldTests : Game
         Frames(50);
         Assert.Equal(90, Object.FindObjectOfType<Rotate>().transform.eulerAngles.z, 3);
         Assert.Equal(player.position, follow.transform.position);
-        Assert.Equal(new Vector3(50, 7), xaxis.transform.position);
+        Assert.Equal(new Vector3(50, 7, 5), xaxis.transform.position);
         Assert.Equal(new Vector3(40, 3, -10), cam.transform.position);
         Assert.True(prewarm.ps[0].isPlaying);
         Assert.False(prewarm.enabled);

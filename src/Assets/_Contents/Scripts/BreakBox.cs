@@ -27,7 +27,10 @@ public class BreakBox : MonoBehaviour
     }
     public void PlayAud()
     {
-        aud.Play();
+        if(aud != null)
+        {
+            aud.Play();
+        }
     }
     // Update is called once per frame
     void Update()

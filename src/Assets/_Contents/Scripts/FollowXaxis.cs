@@ -14,7 +14,7 @@ public class FollowXaxis : MonoBehaviour
     {
         if(transform.position.x != player.position.x)
         {
-            transform.position = new Vector3(player.position.x, transform.position.y);
+            transform.position = new Vector3(player.position.x, transform.position.y, transform.position.z);
         }
     }
 }

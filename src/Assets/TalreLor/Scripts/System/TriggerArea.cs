@@ -43,7 +43,7 @@ public class TriggerArea : MonoBehaviour
         {
             if (!noreplacement)
             {
-                intriggerarea = true;
+                intriggerarea = false;
             }
         }
     }
