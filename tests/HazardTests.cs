@@ -280,7 +280,7 @@ public class HazardTests : Game
         Animator anim = boss.GetComponent<Animator>();
         Frames(1);
         Assert.False(music.gameObject.activeSelf);
-        Vector2 atPlayer = (Vector2)(ps.transform.position - boss.transform.position).normalized;
+        Vector2 atPlayer = (ps.transform.position - boss.transform.position).normalized;
         for (int i = 0; i < 4; i++)
         {
             Assert.False(anim.GetBool("Trigger2"));

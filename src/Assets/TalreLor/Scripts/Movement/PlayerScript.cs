@@ -276,9 +276,9 @@ public class PlayerScript : MonoBehaviour
     {
         if (!dead && !PauseMenu.GameIsPaused)
         {
-            if (grounded != (bool)Physics2D.OverlapCircle(checktransform.position, groundcheckradius, groundlayermask))
+            if (grounded != Physics2D.OverlapCircle(checktransform.position, groundcheckradius, groundlayermask))
             {
-                grounded = (bool)Physics2D.OverlapCircle(checktransform.position, groundcheckradius, groundlayermask);
+                grounded = Physics2D.OverlapCircle(checktransform.position, groundcheckradius, groundlayermask);
             }
             if (anim.GetBool("grounded") != grounded)
             {
