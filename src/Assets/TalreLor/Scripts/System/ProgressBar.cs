@@ -25,8 +25,8 @@ public class ProgressBar : MonoBehaviour
             flags[i] = Instantiate(checkpointimageprefab).GetComponent<RectTransform>();
             flags[i].SetParent(parent, false);
 
-            float hh = flagsobjects[i].transform.position.x / (flagsobjects[flagsobjects.Length - 1].transform.position.x - flagsobjects[0].transform.position.x);
-            flags[i].localPosition = new Vector3(-375 + 750 * hh, 16.2f, 0);
+            float progress = flagsobjects[i].transform.position.x / (flagsobjects[flagsobjects.Length - 1].transform.position.x - flagsobjects[0].transform.position.x);
+            flags[i].localPosition = new Vector3(-375 + 750 * progress, 16.2f, 0);
         
         }
 
@@ -42,7 +42,7 @@ public class ProgressBar : MonoBehaviour
     }
     void LateUpdate()
     {
-        float f = player.position.x / (flagsobjects[flagsobjects.Length - 1].transform.position.x - flagsobjects[0].transform.position.x);
-        playerhead.localPosition = new Vector3(-375 + 750 * f, 10.7f, 0);
+        float progress = player.position.x / (flagsobjects[flagsobjects.Length - 1].transform.position.x - flagsobjects[0].transform.position.x);
+        playerhead.localPosition = new Vector3(-375 + 750 * progress, 10.7f, 0);
     }
 }
